@@ -32,10 +32,10 @@ public class EnemyZoomUI : MonoBehaviour, IPointerDownHandler
             //攻击调用
             for (int i = 0; i < Effect.attackCount; i++)
             {
-                // Each hit is attackNumber plus the player's broken value; while IsHurt, it is
-                // multiplied by 1.5 and uses one hurtCount. E.g. 6 + 2 = 8, times 1.5 = 12.
+                // Each hit is attackNumber plus the player's broken value; while wound stacks
+                // remain, it is multiplied by 1.5 and uses one stack. E.g. 6 + 2 = 8, times 1.5 = 12.
                 float wupo = Effect.attackNumber + PlayerManager.Instance.broken;
-                if (EnemyManager.Instance.IsHurt)
+                if (EnemyManager.Instance.hurtCount > 0)
                 {
                     wupo = wupo * 1.5f;
                     EnemyManager.Instance.hurtCount--;
