@@ -35,7 +35,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.objects)
             {
-                T found = go.GetComponent<T>();
+                T found = Engine.InScene(go) ? go.GetComponent<T>() : null;
                 if (found != null)
                 {
                     return found;
@@ -266,11 +266,6 @@ namespace UnityEngine
         {
             return HashCode.Combine(x, y, z);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public static class Time
@@ -480,22 +475,23 @@ namespace UnityEngine
         private static bool Ticks(MonoBehaviour behaviour)
         {
             GameObject go = behaviour.gameObject;
-            return behaviour.enabled && !go.destroyed && !Root(go).prefab && go.activeInHierarchy;
+            return behaviour.enabled && InScene(go) && go.activeInHierarchy;
         }
 
-        private static GameObject Root(GameObject go)
+        // A scene object, not destroyed and not part of a prefab.
+        internal static bool InScene(GameObject go)
         {
             Transform t = go.transform;
             while (t.parent != null)
             {
                 t = t.parent;
             }
-            return t.gameObject;
+            return !go.destroyed && !t.gameObject.prefab;
         }
 
         internal static void Awake(Component component)
         {
-            if (component is MonoBehaviour behaviour && !Root(component.gameObject).prefab)
+            if (component is MonoBehaviour behaviour && InScene(component.gameObject))
             {
                 Call(behaviour, "Awake");
             }
