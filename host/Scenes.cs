@@ -213,7 +213,7 @@ public static class Scenes
         DataManager dataManager = go.AddComponent<DataManager>();
         dataManager.CardCreat = Cards(go);
         dataManager.TestData = Data("StartData.txt");
-        dataManager.sprite = new Sprite[Array.FindAll(Data("CardData.txt").text.Split('\n'), line => line.Length > 0 && line[0] != '#').Length];
+        dataManager.sprite = new Sprite[Array.FindAll(dataManager.CardCreat.CardData.text.Split('\n'), line => line.Length > 0 && line[0] != '#').Length];
         for (int i = 0; i < dataManager.sprite.Length; i++)
         {
             dataManager.sprite[i] = new Sprite();
