@@ -72,4 +72,17 @@ public class RuleTests : SceneTest
         draw.BattleDrawCard();
         Assert.Equal((6, 0, 0), (draw.HandCardShow.Count, draw.playerDeckList.Count, draw.playerDiscardList.Count));
     }
+
+    [Fact]
+    public void TheDebugResetLoadsAndSavesTheStartData()
+    {
+        SaveRoad(1);
+        SavePlayer(50, 2, 0, 3, 0, 0, 0, 0, 0);
+        Player.Start(2);
+        DataManager data = DataManager.Instance;
+        data.test();
+        Assert.Equal((100, 80, 80), (data.playCoins, data.HP, data.MaxHP));
+        Assert.Equal(new[] { 5, 4, 1, 1, 1, 1, 1, 1 }, data.playerDeck);
+        Assert.Contains("\"playerDeck\":[5,4,1,1,1,1,1,1]", Read("playerData.txt"));
+    }
 }
