@@ -139,7 +139,6 @@ public class BattleManager : MonoSingleton<BattleManager>
             ifEnd = true;
             ResetRoad();
             loseCanavas.SetActive(true);
-            winCanavas.SetActive(true);
             GameEndManager.Instance.EndSet();
             GameEndMove();
         }

@@ -30,7 +30,7 @@ public class ChoseCardZoomUI : MonoBehaviour,IPointerClickHandler,IPointerEnterH
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        transform.localScale = new Vector3(zoomSize, zoomSize, -10);
+        transform.localScale = new Vector3(zoomSize, zoomSize, zoomSize);
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -19,7 +19,7 @@ public class EffectDataManager : MonoSingleton<EffectDataManager>
     }
     /// <summary>
     /// The effect list's index equals the row order after skipped "#" lines; each data row needs
-    /// eleven fields, and an empty trailing line throws.
+    /// eleven fields, and empty lines, such as a trailing one, are skipped.
     /// </summary>
     public void LoadEffectData() //读取效果csv
     {
@@ -31,7 +31,7 @@ public class EffectDataManager : MonoSingleton<EffectDataManager>
             // The struct gets assigned before the branch because C# does not allow using an
             // unassigned local.
             code.attackCount = 0;
-            if (LineTextDataList[0] == "#")
+            if (LineTextDataList[0] == "#" || LineData.Trim() == "")
             {
                 continue;
             }

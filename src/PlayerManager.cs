@@ -150,8 +150,8 @@ public class PlayerManager : MonoSingleton<PlayerManager>
 
     public void SetShieldCount(int i)
     {
-        // At the cap, even negative changes are ignored.
-        if (ShieldCount >= maxShieldCount)
+        // At the cap, further gains are ignored; damage still lowers the shield.
+        if (ShieldCount >= maxShieldCount && i > 0)
         {
             return;
         }

@@ -65,9 +65,8 @@ public class SEA01 : MonoBehaviour
         if (i <= 2)
         {
             EnemyManager.Instance.DamageCount = 1;
-            // Grows by 2 with each attack chosen: 0, 2, 4 and so on; the first attack hits for 0
-            // and so is shown as no intent.
-            EnemyManager.Instance.DamageNumber = 2 * count;
+            // Grows by 2 with each attack chosen: 2, 4, 6 and so on.
+            EnemyManager.Instance.DamageNumber = 2 * (count + 1);
             EnemyManager.Instance.getshield = 0;
             EnemyManager.Instance.getBroken = 0;
             EnemyManager.Instance.getHP = 0;
@@ -398,19 +397,19 @@ public class SEA01 : MonoBehaviour
     }
     
     /// <summary>
-    /// Builds the intent text from the shared fields; branch order matters, since the earlier
-    /// attack checks catch combined attack-and-shield intents first.
+    /// Builds the intent text from the shared fields; the attack-only checks leave intents that
+    /// also gain shield to the combined texts at the end.
     /// </summary>
     public void SetEnemySctionShow()
     {
         // A single hit with 0 damage falls through; with no shield, curse or heal set, the text
         // keeps its previous value.
-        if (EnemyManager.Instance.DamageCount == 1 && EnemyManager.Instance.DamageNumber != 0)
+        if (EnemyManager.Instance.DamageCount == 1 && EnemyManager.Instance.DamageNumber != 0 && EnemyManager.Instance.getshield == 0)
         {
             BattleManager.Instance.Enemy.GetComponent<EnemyBase>().IntentText.text =
                 "攻击：" + EnemyManager.Instance.DamageNumber.ToString();
         }
-        else if (EnemyManager.Instance.DamageCount > 1)
+        else if (EnemyManager.Instance.DamageCount > 1 && EnemyManager.Instance.getshield == 0)
         {
             BattleManager.Instance.Enemy.GetComponent<EnemyBase>().IntentText.text =
                 "攻击：" + EnemyManager.Instance.DamageCount.ToString() + "x" + EnemyManager.Instance.DamageNumber.ToString();

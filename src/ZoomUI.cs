@@ -23,7 +23,7 @@ public class ZoomUI : MonoBehaviour,IPointerEnterHandler, IPointerExitHandler,IP
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        transform.localScale = new Vector3(zoomSize, zoomSize, -10);
+        transform.localScale = new Vector3(zoomSize, zoomSize, zoomSize);
     }
 
     public void OnPointerExit(PointerEventData eventData)

@@ -153,14 +153,14 @@ public class EndOfBattleTests : SceneTest
         string[][] patterns =
         {
             new[] { "攻击：\\d+|防御:1\\d|获得破灭3|" },
-            new[] { "攻击：3x5|攻击：10|回复15" },
+            new[] { "攻击：3x5|攻击：10  防御：10|回复15" },
             new[] { "防御:15", "防御:16", "防御:17", "攻击：3x2", "防御:18" },
             new[] { "防御:15", "防御:15", "防御:16", "攻击：1", "防御:18" },
             new[] { "攻击：20", "攻击：25", "获得破灭3", "攻击：2x8", "获得破灭3" },
             new[] { "攻击：8|防御:12" },
             new[] { "回复15|获得破灭1|攻击：5|攻击：\\dx5|" },
             new[] { "攻击：2x4", "获得破灭2", "攻击：2x4", "获得破灭2", "攻击：2x4" },
-            new[] { "获得破灭6", "攻击：3x3", "回复20", "攻击：42" }
+            new[] { "获得破灭6", "攻击：3x3  防御：66", "回复20", "攻击：42" }
         };
         int[] stages = { 6, 6, 6, 6, 6, 1, 2, 2, 13 };
         for (int id = 0; id < 9; id++)
@@ -245,6 +245,7 @@ public class EndOfBattleTests : SceneTest
         PlayerManager.Instance.HP = 0;
         Do("wait 0.1");
         Assert.NotNull(Player.Find("LoseCanvas"));
+        Assert.Null(Player.Find("WinCanvas"));
         Assert.Contains("\"Count\":0", Read("RoadData.txt"));
         Do("click Restart");
         Assert.Equal(2, Engine.CurrentScene);

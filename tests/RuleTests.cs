@@ -48,7 +48,8 @@ public class RuleTests : SceneTest
     public void TheEffectTableHasOneEffectPerCard()
     {
         EffectDataManager effects = new GameObject("Effects").AddComponent<EffectDataManager>();
-        effects.cardEffectData = Scenes.Data("CardEffect.txt");
+        // Saved with a newline at its end, as editors do.
+        effects.cardEffectData = new TextAsset(Scenes.Data("CardEffect.txt").text + "\n");
         effects.LoadEffectData();
         Assert.Equal(8, effects.effects.Count);
         Assert.Equal((2, 7), (effects.effects[Combo].attackCount, effects.effects[Combo].attackNumber));

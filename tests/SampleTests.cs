@@ -31,5 +31,9 @@ public class SampleTests : SceneTest
         Do("type PhoneInput 555a1234567", "type DigitInput 1x2 3");
         Assert.Equal("(555) 123-4567", Find<TMP_InputField>("PhoneInput").text);
         Assert.Equal("123", Find<TMP_InputField>("DigitInput").text);
+        // A digit typed with the caret inside the text goes in at the caret.
+        (string text, int pos) = ("13", 1);
+        new TMP_DigitValidator().Validate(ref text, ref pos, '2');
+        Assert.Equal(("123", 2), (text, pos));
     }
 }

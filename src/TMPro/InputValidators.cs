@@ -13,11 +13,11 @@ namespace TMPro
         // Custom text input validation function
         public override char Validate(ref string text, ref int pos, char ch)
         {
-            // A digit is appended and the caret moved one place; anything else returns char 0 and
-            // leaves text and pos unchanged.
+            // A digit is inserted at the caret and the caret moved one place; anything else returns
+            // char 0 and leaves text and pos unchanged.
             if (ch >= '0' && ch <= '9')
             {
-                text += ch;
+                text = text.Insert(pos, ch.ToString());
                 pos += 1;
                 return ch;
             }
