@@ -93,7 +93,7 @@ public class BattleManager : MonoSingleton<BattleManager>
         CreatEnemy();
         // The first intent must be picked after CreatEnemy, since it reads the enemy ID from
         // Enemy.
-        global::EnemyManager.Instance.setEnemyAction();
+        EnemyManager.Instance.setEnemyAction();
         TurnManager.Instance.turnEnd();
     }
     
@@ -165,11 +165,11 @@ public class BattleManager : MonoSingleton<BattleManager>
         DestroyArrow();
         // Only attack or defence cards get an arrow; any other card type leaves arrowNow unset
         // here.
-        if (thisCard.GetComponent<CardDisPlay>().Card is AttackCard attackCard)
+        if (thisCard.GetComponent<CardDisPlay>().Card is AttackCard)
         {
             arrowNow = Instantiate(attackArrowPrefab,_startPoint);
         }
-        else if (thisCard.GetComponent<CardDisPlay>().Card is DefenceCard defenceCard)
+        else if (thisCard.GetComponent<CardDisPlay>().Card is DefenceCard)
         {
             arrowNow = Instantiate(defenceArrowPrefab,_startPoint);
         }
@@ -206,7 +206,7 @@ public class BattleManager : MonoSingleton<BattleManager>
         {
             i = 8;
         }
-        Enemy = Instantiate(global::EnemyManager.Instance.setEnemy(i),enemyGrid);
+        Enemy = Instantiate(EnemyManager.Instance.setEnemy(i),enemyGrid);
         Enemy.GetComponent<EnemyBase>().Battleflag = 0;
     }
 
