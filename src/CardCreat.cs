@@ -32,7 +32,7 @@ public class CardCreat: MonoBehaviour
                 // throws on indexing.
                 int id = int.Parse(LineTextDataList[1]);
                 int cost = int.Parse(LineTextDataList[2]);
-                string name = (LineTextDataList[3]);
+                string name = LineTextDataList[3];
                 string effect = LineTextDataList[4];
                 AttackCard card = new AttackCard(id,name,cost,effect);
                 // Cards get added in file order; CopyCard indexes by id, so file order must equal
@@ -44,7 +44,7 @@ public class CardCreat: MonoBehaviour
             {
                 int id = int.Parse(LineTextDataList[1]);
                 int cost = int.Parse(LineTextDataList[2]);
-                string name = (LineTextDataList[3]);
+                string name = LineTextDataList[3];
                 string effect = LineTextDataList[4];
                 DefenceCard card = new DefenceCard(id, name, cost, effect);
                 cards.Add(card);

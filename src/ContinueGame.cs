@@ -15,8 +15,7 @@ public class ContinueGame : MonoBehaviour
     /// </summary>
     public void Continue()
     {
-        RoadData data = new RoadData();
-        data = JsonUtility.FromJson<RoadData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "RoadData.txt"))); //读取文件
+        RoadData data = JsonUtility.FromJson<RoadData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "RoadData.txt"))); //读取文件
         if (data.Count!=0)
         {
             // The decremented count is written back first, so reloading cannot reuse it.

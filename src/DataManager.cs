@@ -27,9 +27,8 @@ public class DataManager : MonoSingleton<BattleManager>
     }
     public void LoadPlayDate() //写入玩家数据
     {
-        PlayerData data = new PlayerData();
         // A missing playerData.txt makes ReadAllText throw.
-        data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerData.txt"))); //读取文件
+        PlayerData data = JsonUtility.FromJson<PlayerData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerData.txt"))); //读取文件
         
         HP = data.HP;
         MaxHP = data.maxHP;
@@ -122,9 +121,8 @@ public class DataManager : MonoSingleton<BattleManager>
     /// </summary>
     public int LoadRoad()
     {
-        RoadData data = new RoadData();
-        data = JsonUtility.FromJson<RoadData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "RoadData.txt"))); //读取文件
-        return (data.Count);
+        RoadData data = JsonUtility.FromJson<RoadData>(File.ReadAllText(Path.Combine(Application.persistentDataPath, "RoadData.txt"))); //读取文件
+        return data.Count;
 
     }
    

@@ -73,8 +73,7 @@ public class DrawCard : MonoBehaviour
     {
         while (playerDiscardList.Count > 0)
         {
-            Card temp = playerDiscardList[0];
-            playerDeckList.Add(temp);
+            playerDeckList.Add(playerDiscardList[0]);
             playerDiscardList.RemoveAt(0);
         }
         setDisCardPileCount();

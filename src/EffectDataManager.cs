@@ -28,9 +28,6 @@ public class EffectDataManager : MonoSingleton<EffectDataManager>
         {
             string[] LineTextDataList = LineData.Split(',');
             Effect code;
-            // The struct gets assigned before the branch because C# does not allow using an
-            // unassigned local.
-            code.attackCount = 0;
             if (LineTextDataList[0] == "#" || LineData.Trim() == "")
             {
                 continue;

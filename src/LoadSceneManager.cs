@@ -37,8 +37,7 @@ public class LoadSceneManager : MonoBehaviour
         // Throws if the file does not exist yet.
         string roaddate = File.ReadAllText(path);
         RoadData roadData = JsonUtility.FromJson<RoadData>(roaddate);
-        int data = roadData.Count;
-        return data;
+        return roadData.Count;
     }
 
     private void SaveRoad(int i)

@@ -49,8 +49,7 @@ public class NewGame : MonoBehaviour
                 }
             }
         }
-        PlayerData playerData;
-        playerData = new PlayerData();
+        PlayerData playerData = new PlayerData();
         playerData.HP = HP;
         playerData.maxHP = MaxHP;
         playerData.playerDeck = new int[CardCreat.cards.Count];
@@ -70,8 +69,7 @@ public class NewGame : MonoBehaviour
     private void RoadSave()
     {
         //文件夹的存储
-        RoadData roadData;
-        roadData = new RoadData();
+        RoadData roadData = new RoadData();
         // A new run always starts with Count 1 and Continue set.
         roadData.Count = 1;
         roadData.Continue = true;
