@@ -46,7 +46,7 @@ public class PlayerManager : MonoSingleton<PlayerManager>
         Injured = 0;
         broken = 0;
         ShieldCount = 0;
-        SAN = 10;
+        SAN = maxSAN;
         // Sanity drops by 2 each turn by default.
         eachTurnSANChangeNumber = -2;
         
