@@ -73,9 +73,9 @@ public class NewGame : MonoBehaviour
         // A new run always starts with Count 1 and Continue set.
         roadData.Count = 1;
         roadData.Continue = true;
-        string path3 = Path.Combine(Application.persistentDataPath, "RoadData.txt");
-        string json3 = JsonUtility.ToJson(roadData);
-        File.WriteAllText(path3, json3);
+        string path = Path.Combine(Application.persistentDataPath, "RoadData.txt");
+        string json = JsonUtility.ToJson(roadData);
+        File.WriteAllText(path, json);
     }
 
     public struct PlayerData
