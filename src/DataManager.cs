@@ -5,7 +5,7 @@ using System.IO;     //引入文件操作命名空间
 /// Holds the saved player data; playerDeck is sized to the card table, so CardCreat has to be
 /// loaded before LoadPlayDate.
 /// </summary>
-public class DataManager : MonoSingleton<BattleManager>
+public class DataManager : MonoSingleton<DataManager>
 {
     public static DataManager Instance;
     public CardCreat CardCreat;

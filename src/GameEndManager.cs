@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Shows the end screens; on a win it offers three random cards.
 /// </summary>
-public class GameEndManager : MonoSingleton<BattleManager>
+public class GameEndManager : MonoSingleton<GameEndManager>
 {
     public static GameEndManager Instance;
     
