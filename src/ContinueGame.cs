@@ -10,8 +10,8 @@ public class ContinueGame : MonoBehaviour
         public bool Continue;
     }
     /// <summary>
-    /// Reads RoadData.txt and uses one Count before moving to the battle scene; with Count 0 it
-    /// does nothing. A missing file makes ReadAllText throw.
+    /// Reads RoadData.txt and uses one Count before moving to the route map (scene 1); with Count
+    /// 0 it does nothing. A missing file makes ReadAllText throw.
     /// </summary>
     public void Continue()
     {

@@ -64,8 +64,6 @@ public class EnemyZoomUI : MonoBehaviour, IPointerDownHandler
             //抽牌设定
             for (int i = 0; i < Effect.drawCardNumber; i++)
             {
-                // Wounds from this card are added below, after its hits, so they only boost later
-                // attacks. getHurt then receives -BloodNumber, so BloodNumber 5 passes -5.
                 BattleManager.Instance.DrawCard.BattleDrawCard();
             }
 
@@ -73,9 +71,12 @@ public class EnemyZoomUI : MonoBehaviour, IPointerDownHandler
             PlayerManager.Instance.SetSAN(Effect.SANSet);
 
             //增加创伤层数
+            // Wounds from this card are added here, after its hits, so they only boost later
+            // attacks.
             EnemyManager.Instance.hurtCount += Effect.setWoundNumber;
 
             //回血
+            // getHurt receives -BloodNumber, so BloodNumber 5 passes -5.
             PlayerManager.Instance.getHurt(-Effect.BloodNumber);
         }
     }
