@@ -189,8 +189,8 @@ public class BattleManager : MonoSingleton<BattleManager>
         
         int i = 0;
 
-        // Stage 1 always spawns prefab 5, stages 2 to 5 pick 6 or 7, stages 6 to 12 pick 0 to 4,
-        // and stage 13 picks 8; any other value uses 0.
+        // Stage 1 always spawns prefab 5, other stages up to 5 (0 included) pick 6 or 7, stages 6
+        // to 12 pick 0 to 4, and stage 13 picks 8; a stage above 13 uses 0.
         if (DataManager.Instance.LoadRoad() == 1)
         {
             i = 5;

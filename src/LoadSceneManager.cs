@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Advances the saved stage and loads scene 3 after stages 4, 8 and 12, and scene 2 otherwise.
+/// Advances the saved stage and loads scene 3 for stages 4, 8 and 12, and scene 2 otherwise.
 /// </summary>
 public class LoadSceneManager : MonoBehaviour
 {
